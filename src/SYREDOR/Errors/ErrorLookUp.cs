@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace SYREDOR.Errors
+{
+    [Serializable]
+    public class ErrorLookUp
+    {
+        #region [Private Fields]
+
+        private List<ErrorInfo> _errors = new List<ErrorInfo>();
+
+        #endregion
+
+        #region [Properties]
+
+        /// <summary>
+        /// Ошибки
+        /// </summary>
+        public List<ErrorInfo> Errors
+        {
+            get => _errors;
+            set => _errors = value;
+        }
+        #endregion
+
+        #region [Functions]
+
+        /// <summary>
+        /// Загрузить из файла <paramref name="path"/>
+        /// </summary>
+        public static ErrorLookUp Open(string path)
+        {
+            Stream stream = null;
+            try
+            {
+                if (!File.Exists(path)) return null;
+
+                stream = File.OpenRead(path);
+                stream.Position = 0;
+                BinaryFormatter deserializer = new BinaryFormatter();
+
+                return (ErrorLookUp)deserializer.Deserialize(stream);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Flush();
+                    stream.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Сохранить в файл <paramref name="path"/>
+        /// </summary>
+        public bool Save(string path)
+        {
+            Stream stream = null;
+            try
+            {
+                BinaryFormatter serialier = new BinaryFormatter();
+                stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
+                serialier.Serialize(stream, this);
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+            }
+        }
+        #endregion
+    }
+}
