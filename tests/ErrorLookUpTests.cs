@@ -1,12 +1,22 @@
 using System;
 using System.IO;
-using SYREDOR.Errors;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace SYREDOR.Errors.Tests
 {
     public class ErrorLookUpTests
     {
+        [Serializable]
+        public class ForeignRecord
+        {
+            public static bool Built;
+
+            [OnDeserialized]
+            private void OnDeserialized(StreamingContext context) => Built = true;
+        }
+
         private static string TempPath() => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".bin");
 
         [Fact]
@@ -54,6 +64,13 @@ namespace SYREDOR.Errors.Tests
             try
             {
                 Assert.Null(ErrorLookUp.Open(path));
+
+                using (var stream = File.Create(path))
+                {
+                    new BinaryFormatter().Serialize(stream, new ForeignRecord());
+                }
+                Assert.Null(ErrorLookUp.Open(path));
+                Assert.False(ForeignRecord.Built);
             }
             finally
             {

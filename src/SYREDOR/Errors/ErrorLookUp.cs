@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SYREDOR.Errors
@@ -40,7 +41,7 @@ namespace SYREDOR.Errors
 
                 stream = File.OpenRead(path);
                 stream.Position = 0;
-                BinaryFormatter deserializer = new BinaryFormatter();
+                BinaryFormatter deserializer = new BinaryFormatter { Binder = new ErrorTypesBinder() };
 
                 return (ErrorLookUp)deserializer.Deserialize(stream);
             }
@@ -82,6 +83,34 @@ namespace SYREDOR.Errors
                 {
                     stream.Close();
                 }
+            }
+        }
+        #endregion
+
+        #region [Nested Types]
+
+        /// <summary>
+        /// Допускает при загрузке только типы, из которых состоит список ошибок
+        /// </summary>
+        private sealed class ErrorTypesBinder : SerializationBinder
+        {
+            private static readonly string[] _coreTypes =
+            {
+                "System.UnitySerializationHolder",
+                "System.Collections.ListDictionaryInternal",
+                "System.Collections.ListDictionaryInternal+DictionaryNode"
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType($"{typeName}, {assemblyName}", true);
+                if (type == typeof(ErrorLookUp) || type == typeof(ErrorInfo) || type == typeof(List<ErrorInfo>)
+                    || typeof(Exception).IsAssignableFrom(type)
+                    || (type.Assembly == typeof(object).Assembly && Array.IndexOf(_coreTypes, type.FullName) >= 0))
+                {
+                    return type;
+                }
+                throw new SerializationException($"Тип {type.FullName} не входит в список ошибок");
             }
         }
         #endregion
