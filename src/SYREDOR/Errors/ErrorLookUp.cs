@@ -67,9 +67,9 @@ namespace SYREDOR.Errors
             Stream stream = null;
             try
             {
-                BinaryFormatter serialier = new BinaryFormatter();
+                BinaryFormatter serializer = new BinaryFormatter();
                 stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
-                serialier.Serialize(stream, this);
+                serializer.Serialize(stream, this);
 
                 return true;
             }
